@@ -1,0 +1,23 @@
+using UnityEngine;
+
+public class BonusClick : MonoBehaviour
+{
+    private int action;
+    GameObject shop;
+    // Start is called before the first frame update
+    void Start()
+    {
+        action = int.Parse(this.gameObject.name);
+        shop = GameObject.Find("ShopManager");
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        
+    }
+    public void OnMouseUpAsButton()
+    {
+        shop.GetComponent<ShopMenu>().BonusClick(action);
+    }
+}

@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class Less : MonoBehaviour
+{
+    GameObject shop;
+    void Start()
+    {
+        shop = GameObject.Find("ShopManager");
+    }
+
+    void Update()
+    {
+        
+    }
+
+    public void OnMouseUpAsButton()
+    {
+        shop.GetComponent<ShopMenu>().Less();
+    }
+}

@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class YesImp : MonoBehaviour
+{
+    GameObject improvements;
+    void Start()
+    {
+        improvements = GameObject.Find("ImprovementsManager");
+    }
+
+    void Update()
+    {
+        
+    }
+    public void OnMouseUpAsButton()
+    {
+        improvements.GetComponent<improvements>().Yes();
+    }
+}
