@@ -270,7 +270,7 @@ public class GameController : MonoBehaviour {
     private float Distance(Vector3 start, Vector3 finish)
     {
         float distance = 0;
-        distance = Mathf.Pow(Mathf.Pow(start.x - finish.x, 2) + Mathf.Pow(start.y - finish.y, 2) + Mathf.Pow(start.y - finish.y, 2), 0.5f);
+        distance = Mathf.Pow(Mathf.Pow(start.x - finish.x, 2) + Mathf.Pow(start.y - finish.y, 2) + Mathf.Pow(start.z - finish.z, 2), 0.5f);
         if (distance == 0)
         {
             distance = 0.01f;

@@ -44,7 +44,7 @@ public class ReturnButton : MonoBehaviour
                 ShopImp sg = (ShopImp)formatter.Deserialize(stream);
                 // записываем полученные значения в переменные игры
                 this.shop = sg.shop;
-                this.bon = sg.bon;
+                this.bon = sg.BonusIndex;
             }
             catch (System.Exception ex)
             {
@@ -63,7 +63,7 @@ public class ReturnButton : MonoBehaviour
     {
         ShopImp sg = new ShopImp();
         sg.shop = false;
-        sg.bon = this.bon;
+        sg.BonusIndex = this.bon;
 
         // сериализуем переменную sg и записываем в файл
         if (!Directory.Exists(Application.persistentDataPath + "/saves"))

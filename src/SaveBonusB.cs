@@ -40,7 +40,7 @@ public class SaveBonusB : MonoBehaviour
         SaveBonus sg = new SaveBonus();
         for(int i = 0; i < 6; i++)
         {
-            sg.bon[i] = kol[i];
+            sg.Bonuses[i] = kol[i];
         }
         if (!Directory.Exists(Application.persistentDataPath + "/saves"))
         {
@@ -63,7 +63,7 @@ public class SaveBonusB : MonoBehaviour
                 // записываем полученные значения в переменные игры
                 for(int i = 0; i < 6; i++)
                 {
-                    kol[i]=sg.bon[i];
+                    kol[i]=sg.Bonuses[i];
                 }
             }
             catch (System.Exception ex)

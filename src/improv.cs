@@ -31,7 +31,7 @@ public class improv : MonoBehaviour
     {
         ShopImp sg = new ShopImp();
         sg.shop = true;
-        sg.bon = imp.GetComponent<ShopMenu>().bonusbuy;
+        sg.BonusIndex = imp.GetComponent<ShopMenu>().bonusbuy;
 
         // сериализуем переменную sg и записываем в файл
         if (!Directory.Exists(Application.persistentDataPath + "/saves"))

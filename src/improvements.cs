@@ -308,7 +308,7 @@ public class improvements : MonoBehaviour
                 bool shop = sg.shop;
                 if(shop)
                 {
-                    BonusClick(sg.bon);
+                    BonusClick(sg.BonusIndex);
                 }
                 else
                 {
