@@ -126,7 +126,6 @@ public class ball : MonoBehaviour
         {
             timebonus[i] = save.balltimebonus[i];
         }
-        Pause(true);
     }
     void LoadImprovements()
     {

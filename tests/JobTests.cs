@@ -45,7 +45,10 @@ public class JobTests : Play
     [Fact]
     public void ADragInsideTheFieldLaunchesTheBallOppositeToIt()
     {
-        Launch();
+        Do("click NewGame", "press 540 500", "move 540 300");
+        // the track is half the drag long: 200 px of 192 px a unit
+        Assert.Equal(200 / 192f / 2, Get<ParticleSystem>("StartTrack").startLifetime, 3);
+        Do("release 540 300");
         Vector2 velocity = Get<Rigidbody2D>("ball").velocity;
         Assert.Equal(0, velocity.x, 3);
         Assert.Equal(2, velocity.y, 3);
@@ -112,7 +115,7 @@ public class JobTests : Play
     [Fact]
     public void ContinueBringsTheSavedGameBackPaused()
     {
-        Owned(0, 0, 1);
+        Owned(0, 0, 2);
         Launch();
         Do("collide ball hp(Clone)", "frames 2", "press 100 1000", "release 900 1200", "frames 3000",
             "collide ball hp(Clone)", "frames 2", "click Bonuses/2", "frames 10");
@@ -128,8 +131,9 @@ public class JobTests : Play
         Assert.Equal(kind, Get<bonus>("Bonus(Clone)").bonusnumber);
         Assert.Equal(0, Get<Rigidbody2D>("ball").velocity.y);
         Assert.Equal(1.5f, GameObject.Find("ball").transform.localScale.x, 3);
-        Do("click Continue");
+        Do("click Continue", "click Bonuses/2");
         Assert.Equal(2, Get<Rigidbody2D>("ball").velocity.y, 3);
+        Assert.Equal(1, Read<SaveBonus>("savebonus.sv").Bonuses[2]);
         Do("click Pause", "click End the game");
         Assert.Equal("1 м 0 c ", Text("TextTime"));
     }
