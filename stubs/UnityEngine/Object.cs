@@ -79,11 +79,6 @@ namespace UnityEngine
             get { return this; }
         }
 
-        public bool activeSelf
-        {
-            get { return active; }
-        }
-
         public bool activeInHierarchy
         {
             get { return active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
@@ -99,8 +94,8 @@ namespace UnityEngine
         {
             foreach (GameObject go in Engine.Scene)
             {
-                if (go.activeInHierarchy && !go.destroyed && go.Path.EndsWith(path)
-                    && (go.Path.Length == path.Length || go.Path[go.Path.Length - path.Length - 1] == '/'))
+                string full = go.Path;
+                if (go.activeInHierarchy && (full == path || full.EndsWith("/" + path)))
                 {
                     return go;
                 }

@@ -72,14 +72,13 @@ namespace UnityEngine
 
     public struct Color
     {
-        public float r, g, b, a;
+        public float r, g, b;
 
         public Color(float r, float g, float b)
         {
             this.r = r;
             this.g = g;
             this.b = b;
-            a = 1;
         }
 
         public static Color magenta { get { return new Color(1, 0, 1); } }
