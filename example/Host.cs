@@ -15,10 +15,11 @@ public static class Host
         Frame();
     }
 
-    // A frame that loads a scene is followed by the new scene's first frame.
-    static void Frame()
+    // A frame, with the host's event after its Starts; a frame that loads a scene is followed by
+    // the new scene's first frame.
+    static void Frame(Action hostEvent = null)
     {
-        if (Engine.Frame())
+        if (Engine.Frame(hostEvent))
         {
             Engine.Frame();
         }
@@ -48,8 +49,7 @@ public static class Host
                 }
                 else if (target != null)
                 {
-                    target.SendMessage("OnMouseUpAsButton");
-                    Frame();
+                    Frame(() => target.SendMessage("OnMouseUpAsButton"));
                 }
                 break;
             case "press":
@@ -62,9 +62,11 @@ public static class Host
                 GameObject a = Find(w[1]), b = Find(w[2]);
                 if (a != null && b != null)
                 {
-                    a.SendMessage("OnCollisionEnter2D", new Collision2D { gameObject = b });
-                    b.SendMessage("OnCollisionEnter2D", new Collision2D { gameObject = a });
-                    Frame();
+                    Frame(() =>
+                    {
+                        a.SendMessage("OnCollisionEnter2D", new Collision2D { gameObject = b });
+                        b.SendMessage("OnCollisionEnter2D", new Collision2D { gameObject = a });
+                    });
                 }
                 break;
             case "send":

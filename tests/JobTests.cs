@@ -131,7 +131,9 @@ public class JobTests : Play
         Assert.Equal(kind, Get<bonus>("Bonus(Clone)").bonusnumber);
         Assert.Equal(0, Get<Rigidbody2D>("ball").velocity.y);
         Assert.Equal(1.5f, GameObject.Find("ball").transform.localScale.x, 3);
-        Do("click Continue", "click Bonuses/2");
+        // the restored wall and obstacle have started before the tap resumes them
+        Assert.DoesNotContain("Exception", Do("click Continue"));
+        Do("click Bonuses/2");
         Assert.Equal(2, Get<Rigidbody2D>("ball").velocity.y, 3);
         Assert.Equal(1, Read<SaveBonus>("savebonus.sv").Bonuses[2]);
         Do("click Pause", "click End the game");

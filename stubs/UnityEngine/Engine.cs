@@ -29,9 +29,10 @@ namespace UnityEngine
             Build(name);
         }
 
-        // One frame: each Start not yet run, then each Update, then the destroys, then a pending
-        // scene load. Says whether a scene was loaded.
-        public static bool Frame()
+        // One frame: each Start not yet run, then the host's event for this frame (a tap or a
+        // collision, as Unity sends its input and physics events), then each Update, then the
+        // destroys, then a pending scene load. Says whether a scene was loaded.
+        public static bool Frame(Action hostEvent = null)
         {
             List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
             foreach (GameObject go in Scene.ToArray())
@@ -52,6 +53,7 @@ namespace UnityEngine
                     Call(b, "Start", null);
                 }
             }
+            hostEvent?.Invoke();
             foreach (MonoBehaviour b in behaviours)
             {
                 if (!b.gameObject.destroyed)
