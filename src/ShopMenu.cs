@@ -138,6 +138,8 @@ public class ShopMenu : MonoBehaviour {
 	}
 
 	public void Yes(){
+		if (money < price [bonusbuy] * to)
+			return;
 		// Both files are written at once, then quantity resets to 1 for the next purchase.
 		kol[bonusbuy]=kol[bonusbuy]+to;
 		money = money - price [bonusbuy] * to;

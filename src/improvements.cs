@@ -187,6 +187,10 @@ public class improvements : MonoBehaviour
     }
     public void Yes()
     {
+        if (money < price[bonusbuy, bonusimp] || bonusSpec[bonusbuy, bonusimp] == 7)
+        {
+            return;
+        }
         this.bonusSpec[bonusbuy, bonusimp]++;
         this.money -= price[bonusbuy, bonusimp];
         SaveImprovements();

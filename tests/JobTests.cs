@@ -207,6 +207,10 @@ public class JobTests : Play
         Assert.Equal("1", Text("To"));
         Assert.Equal(800, Read<SaveMenu>("savemenu.sv").money);
         Assert.Equal(2, Read<SaveBonus>("savebonus.sv").Bonuses[1]);
+        // more than the coins can pay, raised while the dialog is open
+        Do("click Buy", "click More", "click Yes");
+        Assert.Equal("800", Text("Money"));
+        Assert.Equal("2", Text("Bonuses/1/Size"));
     }
 
     [Fact]

@@ -103,6 +103,13 @@ public class RuleTests : Play
         Do("click Improv/1");
         Assert.Equal("9000", Text("Buy money"));
         Assert.False(Interactable("Buy"));
+        // Yes after picking, in the open dialog, an upgrade past the coins or at seven
+        Do("click Improv/2", "click Buy", "click Improv/1", "click Yes");
+        Assert.Equal("3/7", Text("Improv/1/Size"));
+        Coins(60000);
+        Do("click Improvements", "click Bonuses/0", "click Improv/1", "click Buy", "click Improv/0", "click Yes");
+        Assert.Equal("7/7", Text("Improv/0/Size"));
+        Assert.Equal("60000", Text("Money"));
     }
 
     [Fact]
