@@ -309,6 +309,10 @@ public class GameController : MonoBehaviour {
     }
     private void NewWall()
     {
+        if (iw == wall.Length)
+        {
+            System.Array.Resize(ref wall, 2 * iw);
+        }
         wall[iw] = Instantiate(walls) as GameObject;
         wall[iw].GetComponent<DrawnWall>().Width = Width;
         wall[iw].GetComponent<DrawnWall>().Height = Height;
@@ -317,11 +321,19 @@ public class GameController : MonoBehaviour {
     }
     private void RestoreWall()
     {
+        if (iw == wall.Length)
+        {
+            System.Array.Resize(ref wall, 2 * iw);
+        }
         wall[iw] = Instantiate(walls) as GameObject;
         iw++;
     }
     private void NewObject()
     {
+        if (io == obj.Length)
+        {
+            System.Array.Resize(ref obj, 2 * io);
+        }
         obj[io] = Instantiate(objs) as GameObject;
         obj[io].GetComponent<objects>().Width = Width;
         obj[io].GetComponent<objects>().Height = Height;
@@ -330,6 +342,10 @@ public class GameController : MonoBehaviour {
     }
     private void RestoreObject()
     {
+        if (io == obj.Length)
+        {
+            System.Array.Resize(ref obj, 2 * io);
+        }
         obj[io] = Instantiate(objs) as GameObject;
         io++;
     }
@@ -424,6 +440,8 @@ public class GameController : MonoBehaviour {
     public void Save()
     {
         SaveGame save = new SaveGame();
+        save.wallvalue = new float[iw, 100];
+        save.objvalue = new float[io, 100];
         save.Hp = Hp;
         save.Lvl = Lvl;
         save.firstvalue = firststart;

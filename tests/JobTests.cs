@@ -64,6 +64,11 @@ public class JobTests : Play
         Assert.Equal((-2.2917f + 2.7f) / 2, wall.position.x, 3);
         Assert.Equal((0.2083f + 4.175f) / 2, wall.position.y, 3);
         Assert.Equal(38.47f, wall.eulerAngles.z, 1);
+        // a thousand walls and obstacles, then one more of each, are kept and saved
+        Write("save.sv", new SaveGame { Lvl = 2, Hp = 5, ballvalue = { [4] = 2 }, wallind = 1000, wallvalue = new float[1000, 100], objind = 1000, objvalue = new float[1000, 100] });
+        Do("click Continue", "click Continue", "press 100 1000", "release 900 1000", "collide ball hp(Clone)", "frames 2", "click Pause");
+        Assert.Equal(1001, Read<SaveGame>("save.sv").wallind);
+        Assert.Equal(1001, Read<SaveGame>("save.sv").objind);
     }
 
     [Fact]
