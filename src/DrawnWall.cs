@@ -10,7 +10,7 @@ public class DrawnWall : MonoBehaviour
     Rigidbody2D wallrid;
 
     float velx, vely, velrotz;
-    bool stop;
+    bool stop, paused;
  
     float dW = 1080f, dH = 1920f;
     float sizebar = 0.835f;
@@ -55,17 +55,21 @@ public class DrawnWall : MonoBehaviour
     {
         if(pause)
         {
-            velx = wallrid.velocity.x;
-            vely = wallrid.velocity.y;
-            velrotz = wallrid.angularVelocity;
+            if(!stop && !paused)
+            {
+                velx = wallrid.velocity.x;
+                vely = wallrid.velocity.y;
+                velrotz = wallrid.angularVelocity;
+            }
             wallrid.velocity = new Vector2(0, 0);
             wallrid.angularVelocity = 0;
         }
-        else
+        else if(!stop)
         {
             wallrid.velocity = new Vector2(velx, vely);
             wallrid.angularVelocity = velrotz;
         }
+        paused = pause;
         
     }
 
@@ -184,7 +188,7 @@ public class DrawnWall : MonoBehaviour
         save.wallvalue[i, 3] = transform.eulerAngles.z;
         save.wallvalue[i, 4] = transform.localScale.x;
 
-        if (GameObject.Find("Stop") != null)
+        if (stop || paused)
         {
             save.wallvalue[i, 5] = velx;
             save.wallvalue[i, 6] = vely;

@@ -7,6 +7,7 @@ public class bonus : MonoBehaviour
     public float speed = 0.5f;
     private float velx;
     private float vely;
+    private bool paused;
 
     public void NewBonus()
     {
@@ -19,14 +20,18 @@ public class bonus : MonoBehaviour
     {
         if (pause)
         {
-            velx = GetComponent<Rigidbody2D>().velocity.x;
-            vely = GetComponent<Rigidbody2D>().velocity.y;
+            if (!paused)
+            {
+                velx = GetComponent<Rigidbody2D>().velocity.x;
+                vely = GetComponent<Rigidbody2D>().velocity.y;
+            }
             GetComponent<Rigidbody2D>().velocity = new Vector2(0, 0);
         }
         else
         {
             GetComponent<Rigidbody2D>().velocity = new Vector2(velx, vely);
         }
+        paused = pause;
     }
 
     public void Save(SaveGame save)
@@ -35,8 +40,16 @@ public class bonus : MonoBehaviour
         save.bonusvalue[1] = transform.position.y;
         save.bonusvalue[2] = transform.position.z;
         save.bonusvalue[3] = bonusnumber;
-        save.bonusvalue[4] = GetComponent<Rigidbody2D>().velocity.x;
-        save.bonusvalue[5] = GetComponent<Rigidbody2D>().velocity.y;
+        if (paused)
+        {
+            save.bonusvalue[4] = velx;
+            save.bonusvalue[5] = vely;
+        }
+        else
+        {
+            save.bonusvalue[4] = GetComponent<Rigidbody2D>().velocity.x;
+            save.bonusvalue[5] = GetComponent<Rigidbody2D>().velocity.y;
+        }
     }
     public void Load(SaveGame save)
     {
@@ -45,5 +58,6 @@ public class bonus : MonoBehaviour
         GetComponent<SpriteRenderer>().sprite = sprite[bonusnumber];
         velx = save.bonusvalue[4];
         vely = save.bonusvalue[5];
+        paused = true;
     }
 }

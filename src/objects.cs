@@ -19,6 +19,7 @@ public class objects : MonoBehaviour {
     private GameObject game;
 
     private bool stop;
+    private bool paused;
     void Start()
     {
         game = GameObject.Find("GameManager");
@@ -90,17 +91,21 @@ public class objects : MonoBehaviour {
     {
         if (pause)
         {
-            velx = objrid.velocity.x;
-            vely = objrid.velocity.y;
-            velrotz = objrid.angularVelocity;
+            if (!stop && !paused)
+            {
+                velx = objrid.velocity.x;
+                vely = objrid.velocity.y;
+                velrotz = objrid.angularVelocity;
+            }
             objrid.velocity = new Vector2(0, 0);
             objrid.angularVelocity = 0;
         }
-        else
+        else if (!stop)
         {
             objrid.velocity = new Vector2(velx, vely);
             objrid.angularVelocity = velrotz;
         }
+        paused = pause;
     }
 
     public void Save(SaveGame save, int i)
@@ -112,7 +117,7 @@ public class objects : MonoBehaviour {
         save.objvalue[i,3] = transform.eulerAngles.z;
         save.objvalue[i,4] = transform.localScale.x;
         save.objvalue[i,5] = transform.localScale.y;
-        if (GameObject.Find("Stop") != null)
+        if (stop || paused)
         {
             save.objvalue[i, 6] = velx;
             save.objvalue[i, 7] = vely;

@@ -127,6 +127,10 @@ public class JobTests : Play
         string[] bodies = { "ball", "hp(Clone)", "wall(Clone)", "object(Clone)", "Bonus(Clone)" };
         Vector3[] before = bodies.Select(b => GameObject.Find(b).transform.position).ToArray();
         int kind = Get<bonus>("Bonus(Clone)").bonusnumber;
+        // the wall and the obstacle pushed by the ball
+        Get<Rigidbody2D>("wall(Clone)").velocity = new Vector2(0.5f, 0);
+        Get<Rigidbody2D>("object(Clone)").velocity = new Vector2(0, 0.5f);
+        Vector2 drift = Get<Rigidbody2D>("Bonus(Clone)").velocity;
         Do("click Pause", "click Menu", "click Continue");
         Assert.Equal("Game", Engine.SceneName);
         Assert.NotNull(GameObject.Find("PauseGames"));
@@ -136,8 +140,13 @@ public class JobTests : Play
         Assert.Equal(kind, Get<bonus>("Bonus(Clone)").bonusnumber);
         Assert.Equal(0, Get<Rigidbody2D>("ball").velocity.y);
         Assert.Equal(1.5f, GameObject.Find("ball").transform.localScale.x, 3);
+        // a second pause keeps and saves their motion
+        Do("click Pause");
+        SaveGame save = Read<SaveGame>("save.sv");
+        Assert.Equal(new[] { 0.5f, 0.5f, drift.x, drift.y }, new[] { save.wallvalue[0, 5], save.objvalue[0, 7], save.bonusvalue[4], save.bonusvalue[5] });
         // the restored wall and obstacle have started before the tap resumes them
         Assert.DoesNotContain("Exception", Do("click Continue"));
+        Assert.Equal(new[] { new Vector2(0.5f, 0), new Vector2(0, 0.5f), drift }, new[] { "wall(Clone)", "object(Clone)", "Bonus(Clone)" }.Select(b => Get<Rigidbody2D>(b).velocity));
         Do("click Bonuses/2");
         Assert.Equal(2, Get<Rigidbody2D>("ball").velocity.y, 3);
         Assert.Equal(1, Read<SaveBonus>("savebonus.sv").Bonuses[2]);
@@ -167,13 +176,18 @@ public class JobTests : Play
     {
         Owned(0, 0, 0, 0, 0, 2);
         Launch();
-        Do("click Bonuses/5");
+        Do("press 100 1000", "release 900 1000");
+        Get<Rigidbody2D>("wall(Clone)").velocity = new Vector2(0.5f, 0);
+        // a pause while Stop works keeps the wall's motion for after it
+        Do("click Bonuses/5", "click Pause", "click Continue");
         Assert.Equal(1, Read<SaveBonus>("savebonus.sv").Bonuses[5]);
         Assert.NotNull(GameObject.Find("Stop"));
+        Assert.Equal(0, Get<Rigidbody2D>("wall(Clone)").velocity.x);
         Do("frames 445");
         Assert.NotNull(GameObject.Find("Stop"));
         Do("frames 10");
         Assert.Null(GameObject.Find("Stop"));
+        Assert.Equal(0.5f, Get<Rigidbody2D>("wall(Clone)").velocity.x);
         Do("click Bonuses/5");
         Assert.Null(GameObject.Find("Stop"));
         Do("frames 6100", "click Bonuses/5");
