@@ -78,4 +78,9 @@ public class Adsshop : MonoBehaviour
         }
 	}
 
+    public void OnDestroy()
+    {
+        interstitial.Destroy();
+    }
+
 }

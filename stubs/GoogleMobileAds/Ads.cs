@@ -40,7 +40,7 @@ namespace GoogleMobileAds.Api
     {
     }
 
-    // What a banner and an interstitial share: the events and the loading.
+    // What a banner and an interstitial share: the events, the loading and the removal.
     public class Ad
     {
         protected readonly string adUnitId;
@@ -64,6 +64,15 @@ namespace GoogleMobileAds.Api
             OnAdLoaded?.Invoke(this, EventArgs.Empty);
         }
 
+        public void Destroy()
+        {
+            if (loaded)
+            {
+                Debug.Log("ads: " + GetType().Name + " " + adUnitId + " removed");
+            }
+            loaded = false;
+        }
+
         protected void Open()
         {
             OnAdOpening?.Invoke(this, EventArgs.Empty);
@@ -75,15 +84,6 @@ namespace GoogleMobileAds.Api
     {
         public BannerView(string adUnitId, AdSize adSize, AdPosition position) : base(adUnitId)
         {
-        }
-
-        public void Destroy()
-        {
-            if (loaded)
-            {
-                Debug.Log("ads: BannerView " + adUnitId + " removed");
-            }
-            loaded = false;
         }
     }
 
