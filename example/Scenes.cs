@@ -150,7 +150,7 @@ static class Scenes
         imp.Light = new GameObject[6];
         for (int i = 0; i < 6; i++)
         {
-            imp.Light[i] = Obj("Light", Add<bonusclickickimp>(i + "", bonuses).gameObject);
+            imp.Light[i] = Obj("Light", Add<BonusClickImp>(i + "", bonuses).gameObject);
             imp.Light[i].SetActive(false);
         }
         GameObject improv = Obj("Improv");

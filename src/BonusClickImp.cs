@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class bonusclickickimp : MonoBehaviour
+public class BonusClickImp : MonoBehaviour
 {
     private int action;
     GameObject shop;
