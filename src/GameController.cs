@@ -165,7 +165,7 @@ public class GameController : MonoBehaviour {
                     {
                         if (firststart)
                         {
-                            start = Instantiate(starts) as GameObject;
+                            start = Instantiate(starts);
                             start.transform.position = XYstart;
                         }
                         else
@@ -284,7 +284,7 @@ public class GameController : MonoBehaviour {
     }
     private void NewHp()
     {
-        hp = Instantiate(hps) as GameObject;
+        hp = Instantiate(hps);
         hp.GetComponent<HealthPickup>().alpha = UnityEngine.Random.Range(0, 359);
         if (firststart)
         {
@@ -299,13 +299,13 @@ public class GameController : MonoBehaviour {
     }
     private void NewBonus()
     {
-        bonus = Instantiate(bonuses) as GameObject;
+        bonus = Instantiate(bonuses);
         bonus.GetComponent<bonus>().NewBonus();
         bonus.transform.position = new Vector3(UnityEngine.Random.Range(-Width * 0.8f, Width * 0.8f), UnityEngine.Random.Range(-Height * 0.7f, Height * 0.7f), 0);
     }
     private void RestoreBonus()
     {
-        bonus = Instantiate(bonuses) as GameObject;
+        bonus = Instantiate(bonuses);
     }
     private void NewWall()
     {
@@ -313,7 +313,7 @@ public class GameController : MonoBehaviour {
         {
             System.Array.Resize(ref wall, 2 * iw);
         }
-        wall[iw] = Instantiate(walls) as GameObject;
+        wall[iw] = Instantiate(walls);
         wall[iw].GetComponent<DrawnWall>().Width = Width;
         wall[iw].GetComponent<DrawnWall>().Height = Height;
         wall[iw].GetComponent<DrawnWall>().NewWall();
@@ -325,7 +325,7 @@ public class GameController : MonoBehaviour {
         {
             System.Array.Resize(ref wall, 2 * iw);
         }
-        wall[iw] = Instantiate(walls) as GameObject;
+        wall[iw] = Instantiate(walls);
         iw++;
     }
     private void NewObject()
@@ -334,7 +334,7 @@ public class GameController : MonoBehaviour {
         {
             System.Array.Resize(ref obj, 2 * io);
         }
-        obj[io] = Instantiate(objs) as GameObject;
+        obj[io] = Instantiate(objs);
         obj[io].GetComponent<objects>().Width = Width;
         obj[io].GetComponent<objects>().Height = Height;
         obj[io].GetComponent<objects>().NewObject();
@@ -346,7 +346,7 @@ public class GameController : MonoBehaviour {
         {
             System.Array.Resize(ref obj, 2 * io);
         }
-        obj[io] = Instantiate(objs) as GameObject;
+        obj[io] = Instantiate(objs);
         io++;
     }
     void OnApplicationPause(bool pause)

@@ -100,7 +100,7 @@ public class ShopMenu : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		To.GetComponent<Text> ().text = ""+(int)to;
+		To.GetComponent<Text> ().text = ""+to;
 		TextMoney.GetComponent<Text> ().text = "" + money;
 		if (bonusbuy >= 0) {
 			BuyMoney.SetActive (true);

@@ -10,9 +10,9 @@ namespace UnityEngine
         public string name;
         internal bool destroyed;
 
-        public static Object Instantiate(Object original)
+        public static T Instantiate<T>(T original) where T : Object
         {
-            return new GameObject((GameObject)original);
+            return (T)(Object)new GameObject((GameObject)(Object)original);
         }
 
         // Takes effect at the end of the frame, as in Unity.
