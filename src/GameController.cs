@@ -186,7 +186,6 @@ public class GameController : MonoBehaviour {
                             ballstart = GameObject.Find("BallStart");
                             starttrack.transform.rotation = Quaternion.Euler(new Vector3(GetAngle(XYstart, XYmove), -90, 90));
                             starttrack.GetComponent<ParticleSystem>().startLifetime = Distance(XYstart, XYmove) / 2;
-                            float start = GetAngle(XYstart, XYmove);
                             float timel = Vector3.Distance(XYstart, XYmove);
                             if (timel > 4)
                             {
@@ -239,8 +238,7 @@ public class GameController : MonoBehaviour {
     }
     private float Map(float x, float in_min, float in_max, float out_min, float out_max)
     {
-        float t = (x - in_min) * (out_max - out_min) / (in_max - in_min) + out_min;
-        return t;
+        return (x - in_min) * (out_max - out_min) / (in_max - in_min) + out_min;
     }
     private float GetAngle(Vector3 start, Vector3 finish)
     {
@@ -269,8 +267,7 @@ public class GameController : MonoBehaviour {
     }
     private float Distance(Vector3 start, Vector3 finish)
     {
-        float distance = 0;
-        distance = Mathf.Pow(Mathf.Pow(start.x - finish.x, 2) + Mathf.Pow(start.y - finish.y, 2) + Mathf.Pow(start.z - finish.z, 2), 0.5f);
+        float distance = Mathf.Pow(Mathf.Pow(start.x - finish.x, 2) + Mathf.Pow(start.y - finish.y, 2) + Mathf.Pow(start.z - finish.z, 2), 0.5f);
         if (distance == 0)
         {
             distance = 0.01f;

@@ -14,9 +14,8 @@ public class MainMenu : MonoBehaviour {
     void Start () {
         if (ads)
         {
-            GameObject pr = GameObject.Find("window");
-            RectTransform r = pr.GetComponent<RectTransform>();
-            r.anchorMax = new Vector2(1, 1 - sizeads);
+            GameObject window = GameObject.Find("window");
+            window.GetComponent<RectTransform>().anchorMax = new Vector2(1, 1 - sizeads);
         }
         Load();
         TextMoney.GetComponent<Text>().text = money + "";

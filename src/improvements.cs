@@ -309,8 +309,7 @@ public class improvements : MonoBehaviour
             {
                 ShopImp sg = (ShopImp)formatter.Deserialize(stream);
                 // записываем полученные значения в переменные игры
-                bool shop = sg.shop;
-                if(shop)
+                if(sg.shop)
                 {
                     BonusClick(sg.BonusIndex);
                 }

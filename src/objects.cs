@@ -129,7 +129,7 @@ public class objects : MonoBehaviour {
             save.objvalue[i, 7] = GetComponent<Rigidbody2D>().velocity.y;
             save.objvalue[i, 8] = GetComponent<Rigidbody2D>().angularVelocity;
         }
-        save.objvalue[i,9] = gameObject.GetComponent<objects>().spritenumber;
+        save.objvalue[i,9] = spritenumber;
     }
     public void Load(SaveGame save, int i)
     {

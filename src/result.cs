@@ -22,9 +22,8 @@ public class result : MonoBehaviour {
     void Start() {
         if (ads)
         {
-            GameObject pr = GameObject.Find("window");
-            RectTransform r = pr.GetComponent<RectTransform>();
-            r.anchorMax = new Vector2(1, 1 - sizeads);
+            GameObject window = GameObject.Find("window");
+            window.GetComponent<RectTransform>().anchorMax = new Vector2(1, 1 - sizeads);
         }
         LoadImprovements();
         coefmoney = System.Math.Round((0.833f + 0.167f * bonusSpec[5, 0]), 2);
