@@ -80,20 +80,20 @@ public class ShopMenu : MonoBehaviour {
 		// Reselects the power-up stored in ShopImp.sv; a negative index leaves nothing selected,
 		// and a failed read is only logged.
 		if (File.Exists (Application.persistentDataPath + "/saves/ShopImp.sv")) {
-			FileStream Square = new FileStream (Application.persistentDataPath + "/saves/ShopImp.sv",
+			FileStream stream = new FileStream (Application.persistentDataPath + "/saves/ShopImp.sv",
 				FileMode.Open);
-			BinaryFormatter bnr = new BinaryFormatter ();
-			bnr.Binder = new SaveBinder (typeof(ShopImp));
+			BinaryFormatter formatter = new BinaryFormatter ();
+			formatter.Binder = new SaveBinder (typeof(ShopImp));
 			try{
-				ShopImp SQ = (ShopImp)bnr.Deserialize(Square);
-				int Bon = SQ.BonusIndex;
-				if (Bon >= 0)
-					BonusClick (Bon);
+				ShopImp save = (ShopImp)formatter.Deserialize(stream);
+				int bon = save.BonusIndex;
+				if (bon >= 0)
+					BonusClick (bon);
 			}catch(System.Exception e) {
 				Debug.Log (e.Message);
 			}
 			finally {
-				Square.Close ();
+				stream.Close ();
 			}
 		}
 	}
@@ -177,17 +177,17 @@ public class ShopMenu : MonoBehaviour {
 	/// Replaces savemenu.sv with the current coins and record, creating the saves folder if needed.
 	/// </summary>
 	public void Save(){
-		SaveMenu Sq = new SaveMenu ();
-		Sq.money = money;
-		Sq.record = record;
+		SaveMenu save = new SaveMenu ();
+		save.money = money;
+		save.record = record;
 		if (!Directory.Exists (Application.persistentDataPath + "/saves")) {
 			Directory.CreateDirectory (Application.persistentDataPath + "/saves");
 		}
-		FileStream Square = new FileStream (Application.persistentDataPath + "/saves/savemenu.sv",
+		FileStream stream = new FileStream (Application.persistentDataPath + "/saves/savemenu.sv",
 			FileMode.Create);
-		BinaryFormatter bnr = new BinaryFormatter ();
-		bnr.Serialize (Square, Sq);
-		Square.Close ();
+		BinaryFormatter formatter = new BinaryFormatter ();
+		formatter.Serialize (stream, save);
+		stream.Close ();
 	}
 
 
@@ -197,19 +197,19 @@ public class ShopMenu : MonoBehaviour {
 	/// </summary>
 	public void Load(){
 		if (File.Exists (Application.persistentDataPath + "/saves/savemenu.sv")) {
-			FileStream Square = new FileStream (Application.persistentDataPath + "/saves/savemenu.sv",
+			FileStream stream = new FileStream (Application.persistentDataPath + "/saves/savemenu.sv",
 				FileMode.Open);
-			BinaryFormatter bnr = new BinaryFormatter ();
-			bnr.Binder = new SaveBinder (typeof(SaveMenu));
+			BinaryFormatter formatter = new BinaryFormatter ();
+			formatter.Binder = new SaveBinder (typeof(SaveMenu));
 			try{
-				SaveMenu SQ = (SaveMenu)bnr.Deserialize(Square);
-				money = SQ.money;
-				record = SQ.record;
+				SaveMenu save = (SaveMenu)formatter.Deserialize(stream);
+				money = save.money;
+				record = save.record;
 			}catch(System.Exception e) {
 				Debug.Log (e.Message);
 			}
 			finally {
-				Square.Close ();
+				stream.Close ();
 			}
 		} else {
 			Save ();
@@ -220,18 +220,18 @@ public class ShopMenu : MonoBehaviour {
 	/// Writes the first six owned counts to savebonus.sv, replacing any earlier file.
 	/// </summary>
 	public void SaveBonus(){
-		SaveBonus Bonus = new SaveBonus ();
+		SaveBonus save = new SaveBonus ();
 		for (int i = 0; i < 6; i++) {
-			Bonus.Bonuses [i] = kol [i];
+			save.Bonuses [i] = kol [i];
 		}
 		if (!Directory.Exists (Application.persistentDataPath + "/saves")) {
 			Directory.CreateDirectory (Application.persistentDataPath + "/saves");
 		}
-		FileStream Bon = new FileStream (Application.persistentDataPath + "/saves/savebonus.sv",
+		FileStream stream = new FileStream (Application.persistentDataPath + "/saves/savebonus.sv",
 			FileMode.Create);
-		BinaryFormatter bnr = new BinaryFormatter ();
-		bnr.Serialize (Bon, Bonus);
-		Bon.Close ();
+		BinaryFormatter formatter = new BinaryFormatter ();
+		formatter.Serialize (stream, save);
+		stream.Close ();
 	}
 
 
@@ -240,20 +240,20 @@ public class ShopMenu : MonoBehaviour {
 	/// </summary>
 	public void LoadBonus(){
 		if (File.Exists (Application.persistentDataPath + "/saves/savebonus.sv")) {
-			FileStream Bon = new FileStream (Application.persistentDataPath + "/saves/savebonus.sv",
+			FileStream stream = new FileStream (Application.persistentDataPath + "/saves/savebonus.sv",
 				FileMode.Open);
-			BinaryFormatter bnr = new BinaryFormatter ();
-			bnr.Binder = new SaveBinder (typeof(SaveBonus));
+			BinaryFormatter formatter = new BinaryFormatter ();
+			formatter.Binder = new SaveBinder (typeof(SaveBonus));
 			try{
-				SaveBonus Bonus = (SaveBonus)bnr.Deserialize(Bon);
+				SaveBonus save = (SaveBonus)formatter.Deserialize(stream);
 				for (int i = 0; i < 6; i++) {
-					kol[i]=Bonus.Bonuses [i];
+					kol[i]=save.Bonuses [i];
 				}
 			}catch(System.Exception e) {
 				Debug.Log (e.Message);
 			}
 			finally {
-				Bon.Close ();
+				stream.Close ();
 			}
 		} else {
 			for (int i = 0; i < 6; i++) {

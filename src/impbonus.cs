@@ -3,12 +3,12 @@ using UnityEngine;
 public class impbonus : MonoBehaviour
 {
     private int action;
-    GameObject shop;
+    GameObject improvements;
     // Start is called before the first frame update
     void Start()
     {
         action = int.Parse(this.gameObject.name);
-        shop = GameObject.Find("ImprovementsManager");
+        improvements = GameObject.Find("ImprovementsManager");
     }
 
     // Update is called once per frame
@@ -18,6 +18,6 @@ public class impbonus : MonoBehaviour
     }
     public void OnMouseUpAsButton()
     {
-        shop.GetComponent<improvements>().BonusClickImprov(action);
+        improvements.GetComponent<improvements>().BonusClickImprov(action);
     }
 }

@@ -6,10 +6,10 @@ using System.IO;
 
 public class improv : MonoBehaviour
 {
-    GameObject imp;
+    GameObject shop;
     void Start()
     {
-        imp = GameObject.Find("ShopManager");
+        shop = GameObject.Find("ShopManager");
     }
 
     void Update()
@@ -31,7 +31,7 @@ public class improv : MonoBehaviour
     {
         ShopImp sg = new ShopImp();
         sg.shop = true;
-        sg.BonusIndex = imp.GetComponent<ShopMenu>().bonusbuy;
+        sg.BonusIndex = shop.GetComponent<ShopMenu>().bonusbuy;
 
         // сериализуем переменную sg и записываем в файл
         if (!Directory.Exists(Application.persistentDataPath + "/saves"))
