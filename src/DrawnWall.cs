@@ -108,22 +108,22 @@ public class DrawnWall : MonoBehaviour
     public void AddColliderToLine(Vector3 startPoint, Vector3 endPoint)
     {
         Vector3 position = (startPoint + endPoint) / 2f;
-        float longs = Vector3.Distance(startPoint, endPoint)/2/1.28f;
-        if (longs < 0.08f)
+        float length = Vector3.Distance(startPoint, endPoint)/2/1.28f;
+        if (length < 0.08f)
         {
-            longs = 0.08f;
+            length = 0.08f;
         }
-        float angl;
+        float angle;
        if (endPoint.x != startPoint.x)
         {
-            angl = 180 / Mathf.PI * Mathf.Atan((endPoint.y - startPoint.y) / (endPoint.x - startPoint.x));
+            angle = 180 / Mathf.PI * Mathf.Atan((endPoint.y - startPoint.y) / (endPoint.x - startPoint.x));
         }
         else{
-            angl = 90f;
+            angle = 90f;
         }
         transform.position = position;
-        transform.rotation = Quaternion.Euler(new Vector3(0, 0, angl));
-        transform.localScale = new Vector3(longs, 0.08f, 1);
+        transform.rotation = Quaternion.Euler(new Vector3(0, 0, angle));
+        transform.localScale = new Vector3(length, 0.08f, 1);
     }
     void onClick()
     {

@@ -186,13 +186,13 @@ public class GameController : MonoBehaviour {
                             ballstart = GameObject.Find("BallStart");
                             starttrack.transform.rotation = Quaternion.Euler(new Vector3(GetAngle(XYstart, XYmove), -90, 90));
                             starttrack.GetComponent<ParticleSystem>().startLifetime = Distance(XYstart, XYmove) / 2;
-                            float timel = Vector3.Distance(XYstart, XYmove);
-                            if (timel > 4)
+                            float length = Vector3.Distance(XYstart, XYmove);
+                            if (length > 4)
                             {
-                                timel = 4;
+                                length = 4;
                             }
                             ballstart.transform.rotation = Quaternion.Euler(new Vector3(180 + GetAngle(XYstart, XYmove), -90, 90));
-                            ballstart.GetComponent<ParticleSystem>().startLifetime = timel / 2;
+                            ballstart.GetComponent<ParticleSystem>().startLifetime = length / 2;
                         }
                     }
                     else

@@ -42,7 +42,7 @@ public class improvements : MonoBehaviour
         }
 
         LoadImprovements();
-        NewM();
+        NewPrice();
         TextMoney = GameObject.Find("Money");
         TextBonus = GameObject.Find("TextBonus");
         BuyMoney = GameObject.Find("Buy money");
@@ -68,7 +68,7 @@ public class improvements : MonoBehaviour
         
         LoadShop();
     }
-    void NewM()
+    void NewPrice()
     {
         for (int i = 0; i < 6; i++)
         {
@@ -195,7 +195,7 @@ public class improvements : MonoBehaviour
         this.money -= price[bonusbuy, bonusimp];
         SaveImprovements();
         Save();
-        NewM();
+        NewPrice();
         Sure.SetActive(false);
     }
     public void CancelPurchase()

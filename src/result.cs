@@ -35,12 +35,12 @@ public class result : MonoBehaviour {
         TextMoney.GetComponent<Text>().text = money1 + " (x" + coefmoney + ") = " + (long)(money1 * coefmoney);
         money = money + (long)(money1 * coefmoney);
         TextLvl.GetComponent<Text>().text = Lvl + " ";
-        int i1 = (int)timegame;
+        int timeseconds = (int)timegame;
 
-        int days = i1 / (60 * 60 * 24);
-        int hours = (i1 - days * 86400) / (60 * 60);
-        int minutes = (i1 - days * 86400 - hours * 3600) / 60;
-        int seconds = i1 - days * 86400 - hours * 3600 - minutes * 60;
+        int days = timeseconds / (60 * 60 * 24);
+        int hours = (timeseconds - days * 86400) / (60 * 60);
+        int minutes = (timeseconds - days * 86400 - hours * 3600) / 60;
+        int seconds = timeseconds - days * 86400 - hours * 3600 - minutes * 60;
 
 
         if (days != 0)
